@@ -216,6 +216,9 @@ public static class Host
 
     public static GameObject[] Litter(EnemyAIscript.trash kind) => Litter().Where(o => o.GetComponent<EnemyAIscript>().trashType == kind).ToArray();
 
+    // A piece of another kind than the player's, or null.
+    public static GameObject OtherKind(PlayerScript player) => Litter().FirstOrDefault(o => (int)o.GetComponent<EnemyAIscript>().trashType != (int)player.trashType);
+
     // What the screen shows: the texts, the white life icons and the player's kind.
     public static string Screen()
     {

@@ -44,7 +44,7 @@ public static class Program
 
         while (VariablesScript.currentlifes > 0)
         {
-            var other = Host.Litter().FirstOrDefault(o => (int)o.GetComponent<EnemyAIscript>().trashType != (int)playerScript.trashType);
+            var other = Host.OtherKind(playerScript);
             if (other != null) Host.Touch(player, other);
             Host.Frames(other != null ? 1.6f : 0.5f);
             Show(other != null ? "hurt by litter of another kind" : "waits for litter of another kind");

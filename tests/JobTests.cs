@@ -34,7 +34,7 @@ public class JobTests
     // A piece that walks toward negative x, as one that has not met a bound since it came.
     internal static GameObject Walker(EnemyAIscript.trash kind) => Host.Litter(kind).First(o => o.GetComponent<EnemyAIscript>()._goRight);
 
-    internal static GameObject OwnKind() => Host.Litter().FirstOrDefault(o => (int)o.GetComponent<EnemyAIscript>().trashType == (int)Script.trashType);
+    internal static GameObject OwnKind() => Host.Litter((EnemyAIscript.trash)Script.trashType).FirstOrDefault();
 
     internal static void EatUntilFat()
     {
@@ -47,7 +47,7 @@ public class JobTests
 
     internal static void Hurt()
     {
-        Host.Touch(Player, Host.Litter().First(o => (int)o.GetComponent<EnemyAIscript>().trashType != (int)Script.trashType));
+        Host.Touch(Player, Host.OtherKind(Script));
         Host.Frames(Host.Step);
     }
 
