@@ -34,13 +34,13 @@ public class PlayerScript : MonoBehaviour
     //variables para la destruccion de enemigos
     public GameObject missile;
     public GameObject missileLeft;
-    public UnityEngine.Sprite disparoGlass;
-    public UnityEngine.Sprite disparoOrganic;
+    public Sprite disparoGlass;
+    public Sprite disparoOrganic;
 
     //variables para el sprites y sonidos de gameOver
     public GameObject gameOver;
-    public UnityEngine.Sprite gameOverSad;
-    public UnityEngine.Sprite gameOverHappy;
+    public Sprite gameOverSad;
+    public Sprite gameOverHappy;
     public AudioClip eatingSound;
     public AudioClip hostionSound;
     public AudioClip gameOverSound;
@@ -172,7 +172,7 @@ public class PlayerScript : MonoBehaviour
                     // On the final life _isMortal is restored so the next round starts vulnerable.
                     _isMortal = true;
                     gameOver.GetComponent<gameOverScript>().gameOverFunction();
-                    GetComponent<UnityEngine.AudioSource>().Stop();
+                    GetComponent<AudioSource>().Stop();
                     
                     //ver si es el record
                     if(scoreScript.ScoreValue >= VariablesScript.MaxScore){
