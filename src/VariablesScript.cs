@@ -53,20 +53,20 @@ public class VariablesScript : MonoBehaviour
         Invoke("drawLifes", 0);
 
         //Random generators
-        System.Random endTime = new System.Random();
+        System.Random random = new System.Random();
 
         for(int i = 1; i <= StartEnemies; i++){
 
             float genPos;
         
             // Next has an exclusive upper bound, so positions run from -10 to 9.
-            genPos = endTime.Next((int) limitXmin, (int) limitXmax);
+            genPos = random.Next((int) limitXmin, (int) limitXmax);
             Instantiate(paperInst, new Vector3(genPos, 3.5f, 0), Quaternion.identity);
             
-            genPos = endTime.Next((int) limitXmin, (int) limitXmax);
+            genPos = random.Next((int) limitXmin, (int) limitXmax);
             Instantiate(glassInst, new Vector3(genPos, 3.5f, 0), Quaternion.identity);
 
-            genPos = endTime.Next((int) limitXmin, (int) limitXmax);
+            genPos = random.Next((int) limitXmin, (int) limitXmax);
             Instantiate(orgInst, new Vector3(genPos, 3.5f, 0), Quaternion.identity);
         }
     }
