@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Moves a background with the camera-clamped player x divided by parallaxDivisor, so larger
-/// divisors move less; a divisor of 0 would throw a division by zero.
+/// divisors move less; a divisor of 0 makes x infinite or NaN, as the division is in floats.
 /// </summary>
 public class parallaxScript : MonoBehaviour
 {

@@ -27,8 +27,8 @@ public class creepScript : MonoBehaviour
 
         //cambio de tamaño y movimiento
         transform.localScale = new Vector3((0.3f + Time.time - timeLast)/timeLife, (0.3f + Time.time - timeLast)/timeLife, 0);
-        // Scale grows from 0.3/timeLife toward about 1 over its life while alpha fades from 1 to
-        // 0.
+        // Scale grows from 0.3/timeLife to 1 + 0.3/timeLife over its life while alpha fades from 1
+        // to 0.
         transform.Translate(0, velY * Time.deltaTime, 0);
 
         // cambio de alpha del objeto
