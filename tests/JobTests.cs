@@ -6,7 +6,7 @@ using Xunit;
 // The tests share the engine's and the game's static state.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One short test a job of ../shared/JOBS.md, each from a freshly laid scene through the frame loop.
+// One short test for each of the game's jobs, each from a freshly laid scene through the frame loop.
 public class JobTests
 {
     internal static GameObject Find(string name) => GameObject.Find(name);
@@ -144,7 +144,7 @@ public class JobTests
         Host.Hold(KeyCode.RightArrow, 1);
         Assert.Equal(5, Player.transform.position.x, 0.05);
         Assert.False(Player.GetComponent<SpriteRenderer>().flipX);
-        var edge = VariablesScript.limitXmax + 0.5f - 16f / 9 * 5;
+        var edge = VariablesScript.limitXmax + 0.5f - Camera.main.aspect * Camera.main.orthographicSize;
         Assert.Equal(edge, Find("Main Camera").transform.position.x, 0.001);
         Assert.Equal(edge / 2, Find("fondo").transform.position.x, 0.001);
         Assert.Equal(edge / 4, Find("fondoSky").transform.position.x, 0.001);
